@@ -20,8 +20,12 @@ public static class Level
         var ui = Engine.Fill(new GameObject("UIManager").AddComponent<UIManager>());
         foreach (var panel in new[] { ui.ScorePanel, ui.CornerMenuPanel, ui.plus_One_Violet, ui.plus_One_Yellow, ui.plus_One_Blue, ui.plus_One_Red, ui.plus_One_Green })
             panel.AddComponent<Animator>();
-        foreach (var hidden in new[] { ui.GameOverPanel, ui.WINPanel, ui.CarControlPanel })
+        foreach (var hidden in new[] { ui.GameOverPanel, ui.WINPanel, ui.CarControlPanel, ui.BT_violet, ui.BT_yellow, ui.BT_blue, ui.BT_red, ui.BT_green,
+            gm.violetsaw, gm.yellowsaw, gm.bluesaw, gm.redsaw, gm.greensaw })
             hidden.SetActive(false);
+        foreach (var score in new[] { ui.gov_introtext, ui.gov_violet, ui.gov_yellow, ui.gov_blue, ui.gov_red, ui.gov_green,
+            ui.win_introtext, ui.win_violet, ui.win_yellow, ui.win_blue, ui.win_red, ui.win_green })
+            score.gameObject.SetActive(false);
 
         Box("ground", new Vector3(0, -0.5f, 0), new Vector3(12, 1, 24)).tag = "ground";
         Box("wall left", new Vector3(-5.5f, 0.5f, 0), new Vector3(1, 1, 22));

@@ -125,7 +125,14 @@ namespace UnityEngine
     public class Component : Object
     {
         internal bool awoken, started;
-        public GameObject gameObject { get; internal set; }
+        GameObject owner;
+
+        // As in the engine, a destroyed component's object can't be reached any more.
+        public GameObject gameObject
+        {
+            get => destroyed ? throw new NullReferenceException(GetType().Name + " has been destroyed.") : owner;
+            internal set => owner = value;
+        }
         public Transform transform => gameObject.transform;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         internal virtual void Cloned() { }

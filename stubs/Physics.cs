@@ -116,8 +116,11 @@ namespace UnityEngine
                         Engine.Send(b.gameObject, "OnTriggerEnter", a);
                         continue;
                     }
-                    var size = hi - lo;
-                    int axis = size.x <= size.y && size.x <= size.z ? 0 : size.y <= size.z ? 1 : 2;
+                    // The axis they overlap least on, for the speed at which they close on it.
+                    Vector3 size = hi - lo, closing = Velocity(a) - Velocity(b);
+                    int axis = 0;
+                    for (int k = 1; k < 3; k++)
+                        if (size[k] / Math.Max(Math.Abs(closing[k]), 1e-3f) < size[axis] / Math.Max(Math.Abs(closing[axis]), 1e-3f)) axis = k;
                     Bounce(a, b, axis);
                     Bounce(b, a, axis);
                     var contacts = new[] { new ContactPoint { point = (lo + hi) * 0.5f } };
@@ -140,6 +143,7 @@ namespace UnityEngine
             body.velocity = v;
         }
 
+        static Vector3 Velocity(Collider c) => c.GetComponent<Rigidbody>() is { isKinematic: false } body ? body.velocity : Vector3.zero;
         static Vector3 Max(Vector3 a, Vector3 b) => new(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
         static Vector3 Min(Vector3 a, Vector3 b) => new(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
     }
