@@ -76,7 +76,7 @@ public GameObject exlosionEffect;
 
                 if(nearbyObject.gameObject.tag=="GemBlock")
                 {
-                    Destroy(nearbyObject);
+                    Destroy(nearbyObject.gameObject);
                 }
                  //Explode all TNT
                 if(nearbyObject.gameObject.tag == "TntBlock"){

@@ -169,6 +169,23 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void ANukeBlastRemovesTheLastGemBlockAndTheLevelIsWon()
+    {
+        Load(cleared: true);
+        var nuke = Level.Box("nuke", new Vector3(-3, 0.5f, 0), Vector3.one);
+        nuke.tag = "NukeBlock";
+        nuke.AddComponent<Rigidbody>().isKinematic = true;
+        Engine.Fill(nuke.AddComponent<Nuke>());
+        var block = Level.Block("green", -3, 1.5f);
+        Frames(1);
+        Hit(nuke.transform);
+        Frames(1);
+        Assert.True(block == null);
+        Assert.True(game.isWin);
+        Assert.Equal(1, PlayerPrefs.GetInt("win1"));
+    }
+
+    [Fact]
     public void SpawnerSendsZombiesWhileItsLaneIsClear()
     {
         Load();
