@@ -49,9 +49,8 @@ public class UnityAds : MonoBehaviour
                 if (PlayerPrefs.GetInt("video_ad_showed") >= 5)
                 {
                     Advertisement.Show("video");
-                    // The count restarts at 1, not 0, so after the first ad the next comes four
-                    // requests later.
-                    PlayerPrefs.SetInt("video_ad_showed", 1);
+                    // The count restarts at 0, so the next ad comes five requests later.
+                    PlayerPrefs.SetInt("video_ad_showed", 0);
                 }
             }
         }

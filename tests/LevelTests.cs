@@ -323,6 +323,10 @@ public class LevelTests : GameTest
         game.NextLevel();
         Assert.Equal(new[] { "video" }, Advertisement.shown);
         Assert.Equal("4", SceneManager.GetActiveScene().name);
+        for (int i = 0; i < 4; i++) game.Restart();
+        Assert.Single(Advertisement.shown);
+        game.Restart();
+        Assert.Equal(2, Advertisement.shown.Count);
     }
 
     [Fact]
