@@ -53,7 +53,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public float duration = 1f;
+        const float duration = 1f;
         float startTime;
 
         void OnEnable() => startTime = Time.time;
