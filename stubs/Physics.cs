@@ -56,7 +56,7 @@ namespace UnityEngine
     {
         internal static readonly HashSet<(int, int)> touching = new();
 
-        static IEnumerable<Collider> Colliders() => Engine.Active().SelectMany(g => g.components.OfType<Collider>()).ToList();
+        static IEnumerable<Collider> Colliders() => Engine.Active().SelectMany(g => g.components.OfType<Collider>());
 
         /// <summary>The nearest box that the ray enters; a box holding the ray's origin is passed over.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
