@@ -60,9 +60,15 @@ public class UnityAds : MonoBehaviour
     {
         if (Advertisement.IsReady("rewardedVideo"))
         {
-            Advertisement.Show("rewardedVideo");
-            PlayerPrefs.SetInt("total_yellow_gems", PlayerPrefs.GetInt("total_yellow_gems") +1);
-            PlayerPrefs.SetInt("total_violet_gems", PlayerPrefs.GetInt("total_violet_gems") + 3);
+            // The gems are given only when the video was watched to the end.
+            Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = result =>
+            {
+                if (result == ShowResult.Finished)
+                {
+                    PlayerPrefs.SetInt("total_yellow_gems", PlayerPrefs.GetInt("total_yellow_gems") +1);
+                    PlayerPrefs.SetInt("total_violet_gems", PlayerPrefs.GetInt("total_violet_gems") + 3);
+                }
+            }});
         }
 
     }

@@ -98,6 +98,7 @@ namespace UnityEngine
             Time.deltaTime = 0.02f;
             Application.quitRequested = false;
             Advertisement.ready = true;
+            Advertisement.result = ShowResult.Finished;
             Advertisement.shown.Clear();
             SceneManager.LoadScene("");
         }

@@ -129,12 +129,18 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void NoRewardWithoutAReadyAd()
+    public void NoRewardWithoutAReadyOrWatchedAd()
     {
         Advertisement.ready = false;
-        Add<UnityAds>().ShowVideoRewardAd();
-        Assert.Equal((0, 0), (Gems("violet"), Gems("yellow")));
+        var ads = Add<UnityAds>();
+        ads.ShowVideoRewardAd();
         Assert.Empty(Advertisement.shown);
+
+        Advertisement.ready = true;
+        Advertisement.result = ShowResult.Skipped;
+        ads.ShowVideoRewardAd();
+        Assert.Equal(new[] { "rewardedVideo" }, Advertisement.shown);
+        Assert.Equal((0, 0), (Gems("violet"), Gems("yellow")));
     }
 
     [Fact]
