@@ -138,6 +138,8 @@ public class UpgradeController : MonoBehaviour
          total_green_gems=PlayerPrefs.GetInt("total_green_gems");
 
          //ROCKER==========
+          // Only the tier after the owned one can be bought, so every flag is cleared first.
+          enough_upgrade_rk1=enough_upgrade_rk2=enough_upgrade_rk3=enough_upgrade_rk4=enough_upgrade_rk5=false;
 
           if(PlayerPrefs.GetInt("rocket_launcher")==0)   //Default, for upgrade with violet, green
           {

@@ -55,6 +55,9 @@ public class ShopTests : GameTest
         Assert.False(one.GetComponent<Button>().enabled);
         Assert.Equal(Color.yellow, two.GetComponent<Image>().color);
         Assert.True(two.GetComponent<Button>().enabled);
+
+        shop.UpgrateRK1();
+        Assert.Equal((50, 3), (Gems("violet"), Gems("green")));
     }
 
     [Fact]
