@@ -10,7 +10,8 @@ public class WFX_LightFlicker : MonoBehaviour
 {
     public float time = 0.05f;
     private float timer;
-    void Start()
+    // Deactivating the object stops the coroutine, so it starts again each time the object is enabled.
+    void OnEnable()
     {
         timer = time;
         // The coroutine is started by its string name, so renaming Flicker stops it without a
