@@ -16,6 +16,7 @@ public class Rocket : MonoBehaviour
 
     public bool isFired;
     float rocketSpeed = 1;
+    bool exploded;
 
 
 
@@ -46,8 +47,10 @@ public class Rocket : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.tag == "GemBlock" || other.gameObject.tag == "zombie" || other.gameObject.tag == "TntBlock"|| other.gameObject.tag == "NukeBlock")
+        // Destroy is deferred, so a second collider in the same step must not explode the rocket again.
+        if (!exploded && (other.gameObject.tag == "GemBlock" || other.gameObject.tag == "zombie" || other.gameObject.tag == "TntBlock"|| other.gameObject.tag == "NukeBlock"))
         {
+            exploded = true;
             GameObject explosion = Instantiate(ExplosionEffect, transform.position, ExplosionEffect.transform.rotation);
             AudioManager.instance.audioData.PlayOneShot(soundExplode, 1);
 
