@@ -26,7 +26,7 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions options)
         {
             Show(placementId);
-            options.resultCallback?.Invoke(result);
+            options.resultCallback(result);
         }
     }
 }
