@@ -138,7 +138,7 @@ public class GameManager : MonoBehaviour
             if (! isSurvival){
                 // Campaign scene names are numbers, as NextLevel parses them, so this stores the
                 // level that was lost.
-                PlayerPrefs.SetString("current_campaign_level", currentScene.name.ToString());
+                PlayerPrefs.SetString("current_campaign_level", currentScene.name);
             }
             if (LoopinUpdate){
                 LoopinUpdate = false;
@@ -157,9 +157,9 @@ public class GameManager : MonoBehaviour
                 UIManager.instance.CornerMenuPanel.SetActive(false);
                 // The key is "win" plus the scene name, e.g. win7 for scene 7, which
                 // CampaignButtonController reads to unlock level 8.
-                PlayerPrefs.SetInt("win" + currentScene.name.ToString(), 1);
+                PlayerPrefs.SetInt("win" + currentScene.name, 1);
                 if (! isSurvival){
-                    PlayerPrefs.SetString("current_campaign_level", currentScene.name.ToString());
+                    PlayerPrefs.SetString("current_campaign_level", currentScene.name);
                     // Winning scene 40 sets the stored campaign level back to 1.
                     if (currentScene.name == "40"){
                         PlayerPrefs.SetString("current_campaign_level", "1");
@@ -184,7 +184,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void Restart(){
         UnityAds.instance.ShowVideoAd();
-        SceneManager.LoadScene(currentScene.name.ToString());
+        SceneManager.LoadScene(currentScene.name);
     }
     public void CampaignScene(){
         SceneManager.LoadScene("Campaign");
@@ -230,7 +230,7 @@ public class GameManager : MonoBehaviour
         UnityAds.instance.ShowVideoAd();
         // The scene name must parse as an integer: from scene 12 this loads scene 13, and a
         // non-numeric name throws FormatException.
-        SceneManager.LoadScene((System.Convert.ToInt32(currentScene.name.ToString()) + 1).ToString());
+        SceneManager.LoadScene((System.Convert.ToInt32(currentScene.name) + 1).ToString());
     }
     public void MainMenu(){
         SceneManager.LoadScene("MainMenu");

@@ -96,9 +96,9 @@ public class UIManager : MonoBehaviour
     {
         // The scene name is used as the level number in all three titles, so scenes are expected
         // to be named by number.
-        level_title.text = "LEVEL " + GameManager.instance.currentScene.name.ToString() + " - SETTINGS";
-        GOV_LEVEL_TITLE.text = "LEVEL " + GameManager.instance.currentScene.name.ToString() + " - SCORE";
-        WIN_LEVEL_TITLE.text = "LEVEL " + GameManager.instance.currentScene.name.ToString() + " - SCORE";
+        level_title.text = "LEVEL " + GameManager.instance.currentScene.name + " - SETTINGS";
+        GOV_LEVEL_TITLE.text = "LEVEL " + GameManager.instance.currentScene.name + " - SCORE";
+        WIN_LEVEL_TITLE.text = "LEVEL " + GameManager.instance.currentScene.name + " - SCORE";
 
     }
 
