@@ -31,6 +31,6 @@ public class CameraFollow : MonoBehaviour
 
         // The step is clamped to 1, so at 50 fps or lower (0.02 s a frame or more) the camera
         // snaps straight to the target. At 60 fps it covers about 83% of the gap.
-        transform.transform.position = Vector3.Lerp(camera, car_, Time.deltaTime * 50f);
+        transform.position = Vector3.Lerp(camera, car_, Time.deltaTime * 50f);
     }
 }

@@ -244,7 +244,7 @@ public class Gemblock : MonoBehaviour
                 GameObject clonedGem = Instantiate(greenGem_prefabs, transform.position, transform.rotation);
                 // Scale is multiplied after spawning, so it stays relative to whatever scale the
                 // prefab has.
-                clonedGem.gameObject.transform.localScale = new Vector3(clonedGem.transform.localScale.x * corescale,clonedGem.transform.localScale.y * corescale, clonedGem.transform.localScale.z * corescale);
+                clonedGem.transform.localScale *= corescale;
                 AudioManager.instance.audioData.PlayOneShot(AudioManager.instance.GemCollectingMP3, 1);
                 // The saved lifetime total feeds the first-drop check above, so it must be
                 // incremented only when a gem actually drops.
@@ -271,7 +271,7 @@ public class Gemblock : MonoBehaviour
             if (chance == 1)
             {//clone gem here//
                 GameObject clonedGem = Instantiate(redGem_prefabs, transform.position, transform.rotation);
-                clonedGem.gameObject.transform.localScale = new Vector3(clonedGem.transform.localScale.x * corescale, clonedGem.transform.localScale.y * corescale, clonedGem.transform.localScale.z * corescale);
+                clonedGem.transform.localScale *= corescale;
                 AudioManager.instance.audioData.PlayOneShot(AudioManager.instance.GemCollectingMP3, 1);
                 PlayerPrefs.SetInt("total_red_gems", PlayerPrefs.GetInt("total_red_gems") + 1);
 
@@ -295,7 +295,7 @@ public class Gemblock : MonoBehaviour
             if (chance == 1)
             {//clone gem here//
                 GameObject clonedGem = Instantiate(blueGem_prefabs, transform.position, transform.rotation);
-                clonedGem.gameObject.transform.localScale = new Vector3(clonedGem.transform.localScale.x * corescale, clonedGem.transform.localScale.y * corescale, clonedGem.transform.localScale.z * corescale);
+                clonedGem.transform.localScale *= corescale;
                 AudioManager.instance.audioData.PlayOneShot(AudioManager.instance.GemCollectingMP3, 1);
                 PlayerPrefs.SetInt("total_blue_gems", PlayerPrefs.GetInt("total_blue_gems") + 1);
 
@@ -319,7 +319,7 @@ public class Gemblock : MonoBehaviour
             if (chance == 1)
             {//clone gem here//
                 GameObject clonedGem = Instantiate(yellowGem_prefabs, transform.position, transform.rotation);
-                clonedGem.gameObject.transform.localScale = new Vector3(clonedGem.transform.localScale.x * corescale, clonedGem.transform.localScale.y * corescale, clonedGem.transform.localScale.z * corescale);
+                clonedGem.transform.localScale *= corescale;
                 AudioManager.instance.audioData.PlayOneShot(AudioManager.instance.GemCollectingMP3, 1);
                 PlayerPrefs.SetInt("total_yellow_gems", PlayerPrefs.GetInt("total_yellow_gems") + 1);
 
@@ -343,7 +343,7 @@ public class Gemblock : MonoBehaviour
             if (chance == 1)
             {//clone gem here//
                 GameObject clonedGem = Instantiate(violetGem_prefabs, transform.position, transform.rotation);
-                clonedGem.gameObject.transform.localScale = new Vector3(clonedGem.transform.localScale.x * corescale, clonedGem.transform.localScale.y * corescale, clonedGem.transform.localScale.z * corescale);
+                clonedGem.transform.localScale *= corescale;
                 AudioManager.instance.audioData.PlayOneShot(AudioManager.instance.GemCollectingMP3, 1);
                 PlayerPrefs.SetInt("total_violet_gems", PlayerPrefs.GetInt("total_violet_gems") + 1);
 
@@ -414,6 +414,6 @@ public class Gemblock : MonoBehaviour
         // Near-zero mass so pieces barely push the objects they hit.
         piece.GetComponent<Rigidbody>().mass = 0.000000001f;
         // Tag lets Gemblock destroy pieces that land on other blocks.
-        piece.gameObject.tag = "piece";
+        piece.tag = "piece";
     }
 }

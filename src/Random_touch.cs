@@ -15,11 +15,11 @@ public class Random_touch : MonoBehaviour {
 
 			// Separate Rotate calls apply Y, then X, then Z in turn.
 			float rnd = rand.Next(500) / 100f; //generate unique random value based on feild object
-			transform.GetChild(i).transform.Rotate(new Vector3(0.0f, 1.0f, 0.0f) * rnd);
+			transform.GetChild(i).Rotate(Vector3.up * rnd);
 			rnd = rand.Next(500) / 100f; 
-			transform.GetChild(i).transform.Rotate(new Vector3(1.0f, 0.0f, 0.0f) * rnd);
+			transform.GetChild(i).Rotate(Vector3.right * rnd);
 			rnd = rand.Next(500) / 100f;
-			transform.GetChild(i).transform.Rotate(new Vector3(0.0f, 0.0f, 1.0f) * rnd);
+			transform.GetChild(i).Rotate(Vector3.forward * rnd);
 		}
 	}
 	

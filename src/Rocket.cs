@@ -34,7 +34,7 @@ public class Rocket : MonoBehaviour
         {
             transform.Translate(Vector3.forward * Time.deltaTime * rocketSpeed);
             transform.Rotate(Vector3.zero* Time.deltaTime,Space.Self);
-            GetComponent<Rocket>().tailEffect.SetActive(true);
+            tailEffect.SetActive(true);
             // Speed grows by 0.9 per frame, not per second, so acceleration depends on frame rate.
             rocketSpeed += 0.9f;
         }

@@ -167,7 +167,7 @@ public class zombieController : MonoBehaviour
         //The means a singble cube in the explosion
         piece.AddComponent<Rigidbody>();
         piece.GetComponent<Rigidbody>().mass = 0.000001f;
-        piece.gameObject.tag = "piece";
+        piece.tag = "piece";
 
         // Hides the zombie as soon as the first piece exists so the pieces are not blocked by its
         // collider; repeating it for later pieces changes nothing.
