@@ -5,13 +5,13 @@ public class CampaignButtonController : MonoBehaviour
 {
     Color my_blue = Color.HSVToRGB(145, 100, 50, true);
     public int Level_Scene_Campaign;
-    MonoBehaviour script;
+    Button button;
     Text ChildText;
     void Start()
     {
         ChildText = this.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>();
 
-        script = this.gameObject.GetComponent<Button>();
+        button = this.gameObject.GetComponent<Button>();
 
         // Green marks a level with a stored win key, yellow one not yet won.
         if (PlayerPrefs.HasKey("win" + Level_Scene_Campaign.ToString())){
@@ -22,12 +22,12 @@ public class CampaignButtonController : MonoBehaviour
         // Level 1 is always playable; any other level unlocks only when a win key exists for the
         // level before it.
         if (Level_Scene_Campaign == 1){
-            script.enabled = true;
+            button.enabled = true;
         }else{
             if (!PlayerPrefs.HasKey("win" + (Level_Scene_Campaign-1).ToString())){
-                script.enabled = false;
+                button.enabled = false;
             }else{
-                script.enabled = true;
+                button.enabled = true;
             }
         }
     }

@@ -29,13 +29,13 @@ public class zombieController : MonoBehaviour
             Destroy(gameObject);
         }
 
-        RaycastHit hit3;
+        RaycastHit hitAhead;
         //If there is surface in the front then move forward
-        if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out hit3))
+        if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out hitAhead))
         {
             // A gem or TNT block in front stops the walk; a miss with nothing ahead also stops it,
             // as Translate runs only on a hit.
-            if(hit3.collider.gameObject.tag != "GemBlock" && hit3.collider.gameObject.tag != "TntBlock") 
+            if(hitAhead.collider.gameObject.tag != "GemBlock" && hitAhead.collider.gameObject.tag != "TntBlock") 
             {
                 transform.Translate(Vector3.forward * Time.deltaTime * 0.5f);
                 GetComponent<Animator>().SetTrigger("walk");
@@ -45,10 +45,10 @@ public class zombieController : MonoBehaviour
         }
 
         // Keep y-axis 
-        RaycastHit hit4;
-        if(Physics.Raycast(transform.position, transform.TransformDirection(Vector3.down), out hit4))
+        RaycastHit hitBelow;
+        if(Physics.Raycast(transform.position, transform.TransformDirection(Vector3.down), out hitBelow))
         {
-            if(hit4.collider.gameObject.tag == "ground")
+            if(hitBelow.collider.gameObject.tag == "ground")
             {
                 // Pins height to 0.3 while over ground so physics contacts cannot lift or sink the
                 // body.
