@@ -51,7 +51,7 @@ public class Rocket : MonoBehaviour
         if (!exploded && (other.gameObject.tag == "GemBlock" || other.gameObject.tag == "zombie" || other.gameObject.tag == "TntBlock"|| other.gameObject.tag == "NukeBlock"))
         {
             exploded = true;
-            GameObject explosion = Instantiate(ExplosionEffect, transform.position, ExplosionEffect.transform.rotation);
+            Instantiate(ExplosionEffect, transform.position, ExplosionEffect.transform.rotation);
             AudioManager.instance.audioData.PlayOneShot(soundExplode, 1);
 
             // Destroy takes effect at end of frame, so the overlap check below still runs with

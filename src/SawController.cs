@@ -32,8 +32,7 @@ public class SawController : MonoBehaviour
 	void Start()
 	{
 		rb = GetComponent<Rigidbody>();
-		Vector3 pos = new Vector3(GameObject.Find("Target").transform.position.x, GameObject.Find("Target").transform.position.y, GameObject.Find("Target").transform.position.z) * Initial_ImpulseForce;
-		rb.AddForce(pos, ForceMode.Force);
+		rb.AddForce(GameObject.Find("Target").transform.position * Initial_ImpulseForce, ForceMode.Force);
 		first_collision = false;
 
 		// Menu choices 1 to 4 map to speeds 5, 7, 10 and 13; any other stored value leaves speed

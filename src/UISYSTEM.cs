@@ -24,7 +24,7 @@ public class UISYSTEM : MonoBehaviour
     {
         // Needs current_campaign_level saved as an integer string, because it is parsed before any
         // branch checks it.
-        int b=int.Parse(PlayerPrefs.GetString("current_campaign_level"));
+        int level=int.Parse(PlayerPrefs.GetString("current_campaign_level"));
         // No win1 key means level 1 was never won, so the menu starts there.
         if(!PlayerPrefs.HasKey("win1"))
         {
@@ -34,14 +34,13 @@ public class UISYSTEM : MonoBehaviour
         
          else if(!PlayerPrefs.HasKey("win"+PlayerPrefs.GetString("current_campaign_level")))
          {
-             NextLevel=b.ToString();
+             NextLevel=level.ToString();
              ContinueText.text="Continue Level "+NextLevel;
          } 
          else 
          {
            // The saved level is already won, so offer the next one; for example, 7 becomes 8.
-           int a=b+1;
-           NextLevel=a.ToString();
+           NextLevel=(level+1).ToString();
              ContinueText.text="Continue Level "+NextLevel;
          }
     }
