@@ -68,7 +68,6 @@ namespace UnityEngine
         internal bool kept, prefab;
         public string tag = "Untagged";
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public bool activeSelf { get; internal set; } = true;
 
         public GameObject(string name = "New Game Object")
