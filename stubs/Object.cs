@@ -24,7 +24,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0f) => Engine.destroys.Add((obj, Time.time + t));
 
-        public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
+        public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
